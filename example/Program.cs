@@ -83,7 +83,6 @@ public static class Game
         clock.Cmin = Make<SpriteRenderer>("Cmin").transform;
         clock.Csec = Make<SpriteRenderer>("Csec").transform;
         Make<CameraTracing>("Camera").target = sheep.transform;
-        Make<DebugText>("Debug").sheep = sheep;
-        GameObject.Find("Debug").AddComponent<TextMeshProUGUI>();
+        Make<TextMeshProUGUI>("Debug").gameObject.AddComponent<DebugText>().sheep = sheep;
     }
 }

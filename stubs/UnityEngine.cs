@@ -103,7 +103,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public string sortingLayerName = "Default";
+        public string sortingLayerName;
     }
 
     public enum KeyCode { Space, Escape }
@@ -181,10 +181,10 @@ namespace UnityEngine
                     if (a.gameObject != b.gameObject && d.x * d.x + d.y * d.y < (a.radius + b.radius) * (a.radius + b.radius)
                         && now.Add((a, b)) && !touching.Contains((a, b)))
                     {
+                        bool trigger = a.isTrigger || b.isTrigger;
                         foreach (var s in a.gameObject.components.OfType<MonoBehaviour>())
                         {
-                            Send(s, a.isTrigger || b.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D",
-                                a.isTrigger || b.isTrigger ? b : new Collision2D { transform = b.transform });
+                            Send(s, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D { transform = b.transform });
                         }
                     }
                 }
@@ -208,6 +208,6 @@ namespace TMPro
 {
     public class TextMeshProUGUI : UnityEngine.Component
     {
-        public string text = "";
+        public string text;
     }
 }
