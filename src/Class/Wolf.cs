@@ -6,7 +6,7 @@ public class Wolf : MonoBehaviour
 {
     public Global global;
     public Vector2 startPos;
-    public Quaternion startAngel;
+    public Quaternion startAngle;
     public CountDown countDown;
     public List<Vector2> recordPos;
     public List<Quaternion> recordAngle;
@@ -23,9 +23,9 @@ public class Wolf : MonoBehaviour
         recordAngle = new List<Quaternion>();
         rigid = GetComponent<Rigidbody2D>();
         startPos = transform.position;
-        startAngel = transform.rotation;
+        startAngle = transform.rotation;
         recordPos.Add(startPos);
-        recordAngle.Add(startAngel);
+        recordAngle.Add(startAngle);
     }
 
     // Update is called once per frame
